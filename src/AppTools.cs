@@ -6,16 +6,12 @@ using ESRI.ArcGIS.Geoprocessing;
 using ESRI.ArcGIS.DataManagementTools;
 using ESRI.ArcGIS.Geometry;
 using System.IO;
-using ESRI.ArcGIS.ADF.BaseClasses;
-using ESRI.ArcGIS.ADF.CATIDs;
 using ESRI.ArcGIS.AnalysisTools;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.CartographyTools;
 using ESRI.ArcGIS.DataSourcesGDB;
-using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geoprocessor;
-using ESRI.ArcGIS.Maplex;
 
 namespace QuickMapping
 {

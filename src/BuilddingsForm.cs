@@ -7,9 +7,7 @@ using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.DataManagementTools;
 using ESRI.ArcGIS.Geoprocessor;
-using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geoprocessing;
-using ESRI.ArcGIS.CatalogUI;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Display;
 

@@ -6,7 +6,6 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geodatabase;
 using Microsoft.Win32;
 using System.IO;

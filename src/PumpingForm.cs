@@ -436,7 +436,7 @@ namespace QuickMapping
             pTableSort.Sort(null);
             // The sort has already read this cursor, and the sorted rows come from
             // pTableSort.Rows.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(listCursor);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(listCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(listCursor);
             ICursor resultCursor = pTableSort.Rows;
             int input_fid_NearPoint_FieldIndex = resultCursor.Fields.FindField("input_fid");
             int near_fid_NearPoint_FieldIndex = resultCursor.Fields.FindField("near_fid");
@@ -492,7 +492,7 @@ namespace QuickMapping
 
                 resultRow = resultCursor.NextRow();
             }
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(resultCursor);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(resultCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(resultCursor);
 
             this.prBar.Value = 50;
             if (pHashMap.Count != 0)
@@ -638,7 +638,7 @@ namespace QuickMapping
                     markedRow.Store();
                 }
                 this.prBar.Value = 90;
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(markedCursor);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(markedCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(markedCursor);
             }
 
         }
@@ -1042,9 +1042,9 @@ namespace QuickMapping
                 pTable.DeleteSearchedRows(qf1);
                 fea.set_Value(weight_123_FieldIndex, 99);
                 fea.Store();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(qf1);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(qf);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(toDeleteQueryFilter);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(qf1)) System.Runtime.InteropServices.Marshal.ReleaseComObject(qf1);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(qf)) System.Runtime.InteropServices.Marshal.ReleaseComObject(qf);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(toDeleteQueryFilter)) System.Runtime.InteropServices.Marshal.ReleaseComObject(toDeleteQueryFilter);
                 reduceTable2(pumpPointClass, pTable);
             }
 

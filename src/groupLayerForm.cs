@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Catalog;
-using ESRI.ArcGIS.CatalogUI;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using System.Collections;

@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.ArcMapUI;
-using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geoprocessor;
 using ESRI.ArcGIS.CartographyTools;
 
