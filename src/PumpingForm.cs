@@ -405,8 +405,7 @@ namespace QuickMapping
         public void doExecute(IFeatureClass inputFeatureClass, ITable pPDTable)
         {
 
-            // mMax is rebuilt on every run. It only rises when an existing entry gets another
-            // distinct non-zero distance.
+            // mMax is rebuilt on every run: the highest STATUS of any point.
             mMax = 0;
             //Ensure Kept Field
             int fieldIndex = -1;
@@ -486,6 +485,7 @@ namespace QuickMapping
                     
                     eachPointRow.getPDIC.Add(near_fid, distance);
                     pHashMap.Add(input_fid, eachPointRow);
+                    if (eachPointRow.STATUS > mMax) mMax = eachPointRow.STATUS;
 
                 }
 

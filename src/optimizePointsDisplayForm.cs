@@ -483,7 +483,7 @@ namespace QuickMapping
                 // ">0" filter used by the neighbour count.
                 writeToInputPoints(pFeatureClass, st_Result, tempDis, i);
 
-                ITable PointCoutTable = ConfigNearPointCount(gdbPath, tempDis, "display_s" + i.ToString(), level);
+                ITable PointCoutTable = ConfigNearPointCount(gdbPath, tempDis, "display_s" + i.ToString(), i);
 
                 // Then overwrites that mark with the number of points around the representative,
                 // which is what the label shows.
