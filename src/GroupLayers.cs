@@ -1,0 +1,23 @@
+using ESRI.ArcGIS.Carto;
+
+namespace QuickMapping
+{
+    public class GroupLayers : ESRI.ArcGIS.Desktop.AddIns.Button
+    {
+        public GroupLayers()
+        {
+        }
+
+        protected override void OnClick()
+        {
+            if (!Mix.canUse()) return;
+            IActiveView pTocView = ArcMap.Document.ActivatedView;
+            groupLayerForm glf = new groupLayerForm(pTocView);
+            glf.ShowDialog();
+        }
+
+        protected override void OnUpdate()
+        {
+        }
+    }
+}
