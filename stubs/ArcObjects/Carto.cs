@@ -68,7 +68,6 @@ namespace ESRI.ArcGIS.Carto
     public interface IEnumLayer
     {
         ILayer Next();
-        void Reset();
     }
 
     public interface IAnnotateMap
@@ -165,7 +164,6 @@ namespace ESRI.ArcGIS.Carto
         private int position = -1;
         internal LayerEnumerator(List<ILayer> layers) { this.layers = layers; }
         public ILayer Next() { return ++position < layers.Count ? layers[position] : null; }
-        public void Reset() { position = -1; }
     }
 
     /// <summary>The label engine a new map has.</summary>
@@ -279,8 +277,6 @@ namespace ESRI.ArcGIS.Carto
         void set_Field(int Index, string Field);
         ISymbol DefaultSymbol { get; set; }
         void AddValue(string Value, string Heading, ISymbol Symbol);
-        int ValueCount { get; }
-        ISymbol get_Symbol(string Value);
     }
 
     public class UniqueValueRenderer : IUniqueValueRenderer, IFeatureRenderer, ICopyable
@@ -298,8 +294,6 @@ namespace ESRI.ArcGIS.Carto
         public void set_Field(int Index, string Field) { fieldNames[Index] = Field; }
         public ISymbol DefaultSymbol { get; set; }
         public void AddValue(string Value, string Heading, ISymbol Symbol) { symbols[Value] = Symbol; }
-        public int ValueCount { get { return symbols.Count; } }
-        public ISymbol get_Symbol(string Value) { return symbols[Value]; }
 
         public object CopyOf()
         {

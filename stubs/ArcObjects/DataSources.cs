@@ -12,31 +12,22 @@ using NetTopologySuite.IO.Esri.Dbf;
 
 namespace ESRI.ArcGIS.DataSourcesGDB
 {
-    public class FileGDBWorkspaceFactoryClass : IWorkspaceFactory
+    public class FileGDBWorkspaceFactoryClass : WorkspaceFactory
     {
-        private readonly IWorkspaceFactory factory = new WorkspaceFactory(esriWorkspaceType.esriLocalDatabaseWorkspace);
-        public esriWorkspaceType WorkspaceType { get { return factory.WorkspaceType; } }
-        public IWorkspace OpenFromFile(string fileName, int hWnd) { return factory.OpenFromFile(fileName, hWnd); }
-        public IWorkspaceName Create(string parentDirectory, string Name, object ConnectionProperties, int hWnd) { return factory.Create(parentDirectory, Name, ConnectionProperties, hWnd); }
+        public FileGDBWorkspaceFactoryClass() : base(esriWorkspaceType.esriLocalDatabaseWorkspace) { }
     }
 
-    public class InMemoryWorkspaceFactoryClass : IWorkspaceFactory
+    public class InMemoryWorkspaceFactoryClass : WorkspaceFactory
     {
-        private readonly IWorkspaceFactory factory = new WorkspaceFactory(esriWorkspaceType.esriLocalDatabaseWorkspace);
-        public esriWorkspaceType WorkspaceType { get { return factory.WorkspaceType; } }
-        public IWorkspace OpenFromFile(string fileName, int hWnd) { return factory.OpenFromFile(fileName, hWnd); }
-        public IWorkspaceName Create(string parentDirectory, string Name, object ConnectionProperties, int hWnd) { return factory.Create(parentDirectory, Name, ConnectionProperties, hWnd); }
+        public InMemoryWorkspaceFactoryClass() : base(esriWorkspaceType.esriLocalDatabaseWorkspace) { }
     }
 }
 
 namespace ESRI.ArcGIS.DataSourcesFile
 {
-    public class ShapefileWorkspaceFactoryClass : IWorkspaceFactory
+    public class ShapefileWorkspaceFactoryClass : WorkspaceFactory
     {
-        private readonly IWorkspaceFactory factory = new WorkspaceFactory(esriWorkspaceType.esriFileSystemWorkspace);
-        public esriWorkspaceType WorkspaceType { get { return factory.WorkspaceType; } }
-        public IWorkspace OpenFromFile(string fileName, int hWnd) { return factory.OpenFromFile(fileName, hWnd); }
-        public IWorkspaceName Create(string parentDirectory, string Name, object ConnectionProperties, int hWnd) { return factory.Create(parentDirectory, Name, ConnectionProperties, hWnd); }
+        public ShapefileWorkspaceFactoryClass() : base(esriWorkspaceType.esriFileSystemWorkspace) { }
     }
 }
 

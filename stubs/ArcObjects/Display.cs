@@ -64,7 +64,6 @@ namespace ESRI.ArcGIS.Display
     public interface IMultiLayerMarkerSymbol : IMarkerSymbol
     {
         void AddLayer(IMarkerSymbol MarkerLayer);
-        int LayerCount { get; }
     }
 
     public enum esriSimpleLineStyle
@@ -122,8 +121,7 @@ namespace ESRI.ArcGIS.Display
         private readonly List<IMarkerSymbol> layers = new List<IMarkerSymbol>();
         public IColor Color { get; set; }
         public double Size { get; set; }
-        public void AddLayer(IMarkerSymbol MarkerLayer) { layers.Insert(0, MarkerLayer); }
-        public int LayerCount { get { return layers.Count; } }
+        public void AddLayer(IMarkerSymbol MarkerLayer) { layers.Add(MarkerLayer); }
     }
 
     public class SimpleLineSymbol : ISimpleLineSymbol
@@ -192,8 +190,6 @@ namespace ESRI.ArcGIS.Display
     public interface IGeometricEffects
     {
         void Add(IGeometricEffect effect);
-        int Count { get; }
-        IGeometricEffect get_Element(int index);
     }
 
     public class SolidColorPatternClass : GraphicAttributeValues, IFillPattern
@@ -213,8 +209,6 @@ namespace ESRI.ArcGIS.Display
         private readonly List<IGeometricEffect> effects = new List<IGeometricEffect>();
         public IFillPattern FillPattern { get; set; }
         public void Add(IGeometricEffect effect) { effects.Add(effect); }
-        public int Count { get { return effects.Count; } }
-        public IGeometricEffect get_Element(int index) { return effects[index]; }
     }
 
     public interface IStyleGalleryClass

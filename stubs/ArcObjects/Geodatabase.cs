@@ -131,7 +131,6 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         int OID { get; }
         void Store();
-        void Delete();
     }
 
     public interface IFeature : IRow
@@ -143,8 +142,6 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         IFields Fields { get; }
         IRow NextRow();
-        void UpdateRow(IRow Row);
-        void DeleteRow();
         object InsertRow(IRowBuffer buffer);
         void Flush();
     }
@@ -154,7 +151,6 @@ namespace ESRI.ArcGIS.Geodatabase
         IFields Fields { get; }
         IFeature NextFeature();
         void UpdateFeature(IFeature Feature);
-        void DeleteFeature();
         void Flush();
     }
 
@@ -425,8 +421,6 @@ namespace ESRI.ArcGIS.Geodatabase
             if (IsBuffer) { values[0] = table.Insert(values); IsBuffer = false; }
             else table.Write(OID, values);
         }
-
-        public void Delete() { table.records.Remove(OID); }
     }
 
     internal class Cursor : ICursor, IFeatureCursor
@@ -447,10 +441,7 @@ namespace ESRI.ArcGIS.Geodatabase
         }
 
         public IFeature NextFeature() { return (IFeature)NextRow(); }
-        public void UpdateRow(IRow Row) { Row.Store(); }
         public void UpdateFeature(IFeature Feature) { Feature.Store(); }
-        public void DeleteRow() { table.records.Remove(oids[position]); }
-        public void DeleteFeature() { DeleteRow(); }
         public object InsertRow(IRowBuffer buffer) { return table.Insert(((Row)buffer).Values); }
         public void Flush() { }
     }
@@ -572,7 +563,7 @@ namespace ESRI.ArcGIS.Geodatabase
     }
 
     /// <summary>The workspace factory of one kind of workspace.</summary>
-    internal class WorkspaceFactory : IWorkspaceFactory
+    public class WorkspaceFactory : IWorkspaceFactory
     {
         internal WorkspaceFactory(esriWorkspaceType type) { WorkspaceType = type; }
         public esriWorkspaceType WorkspaceType { get; }
@@ -704,8 +695,6 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IRepresentationRule
     {
         void InsertLayer(int index, IBasicSymbol symbol);
-        int LayerCount { get; }
-        IBasicSymbol get_Layer(int index);
     }
 
     public interface IRepresentationRules
@@ -735,8 +724,6 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         private readonly List<IBasicSymbol> layers = new List<IBasicSymbol>();
         public void InsertLayer(int index, IBasicSymbol symbol) { layers.Insert(index, symbol); }
-        public int LayerCount { get { return layers.Count; } }
-        public IBasicSymbol get_Layer(int index) { return layers[index]; }
     }
 
     /// <summary>Rules keyed on their ID, the first rule added getting ID 1.</summary>

@@ -17,7 +17,6 @@ namespace ESRI.ArcGIS.Geometry
 
     public interface IGeometry
     {
-        esriGeometryType GeometryType { get; }
     }
 
     public interface ISpatialReference
@@ -44,7 +43,6 @@ namespace ESRI.ArcGIS.Geometry
 
     public interface IArea
     {
-        double Area { get; }
         IPoint Centroid { get; }
     }
 
@@ -89,14 +87,6 @@ namespace ESRI.ArcGIS.Geometry
             return new PolylineGeometry(g);
         }
 
-        internal static esriGeometryType TypeOf(Nts.Geometry g)
-        {
-            if (g is Nts.Point) return esriGeometryType.esriGeometryPoint;
-            if (g is Nts.MultiPoint) return esriGeometryType.esriGeometryMultipoint;
-            if (g is Nts.Polygon || g is Nts.MultiPolygon) return esriGeometryType.esriGeometryPolygon;
-            if (g is Nts.ILineal) return esriGeometryType.esriGeometryPolyline;
-            return esriGeometryType.esriGeometryNull;
-        }
     }
 
     /// <summary>The operators every stand-in geometry offers.</summary>
@@ -104,7 +94,6 @@ namespace ESRI.ArcGIS.Geometry
     {
         internal abstract Nts.Geometry Nts { get; }
         Nts.Geometry INtsGeometry.Nts { get { return Nts; } }
-        public esriGeometryType GeometryType { get { return GeometryKit.TypeOf(Nts); } }
         public IGeometry Buffer(double distance) { return GeometryKit.Wrap(Nts.Buffer(distance)); }
         public bool Contains(IGeometry other) { return Nts.Contains(GeometryKit.Of(other)); }
     }
@@ -147,8 +136,6 @@ namespace ESRI.ArcGIS.Geometry
             added.Add(new Nts.Coordinate(inPoint.X, inPoint.Y));
         }
 
-        public double Area { get { return Nts.Area; } }
-
         public IPoint Centroid
         {
             get { Nts.Point c = Nts.Centroid; return new PointClass { X = c.X, Y = c.Y }; }
@@ -171,7 +158,6 @@ namespace ESRI.ArcGIS.Geometry
         public double YMax { get; private set; }
         public double Width { get { return XMax - XMin; } }
         public double Height { get { return YMax - YMin; } }
-        public esriGeometryType GeometryType { get { return esriGeometryType.esriGeometryNull; } }
 
         public void PutCoords(double XMin, double YMin, double XMax, double YMax)
         {

@@ -25,7 +25,6 @@ namespace ESRI.ArcGIS.Geoprocessing
 
     public interface IGeoProcessorResult
     {
-        int OutputCount { get; }
         IGPValue GetOutput(int Index);
     }
 
@@ -58,7 +57,6 @@ namespace ESRI.ArcGIS.Geoprocessing
     {
         private readonly List<string> outputs;
         internal GeoProcessorResult(List<string> outputs) { this.outputs = outputs; }
-        public int OutputCount { get { return outputs.Count; } }
         public IGPValue GetOutput(int Index) { return new GPValue(outputs[Index]); }
     }
 
