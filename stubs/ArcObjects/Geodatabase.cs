@@ -175,10 +175,8 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface ITable
     {
         IFields Fields { get; }
-        string OIDFieldName { get; }
         int FindField(string Name);
         void AddField(IField Field);
-        void DeleteField(IField Field);
         ICursor Search(IQueryFilter QueryFilter, bool Recycling);
         ICursor Update(IQueryFilter QueryFilter, bool Recycling);
         ICursor Insert(bool useBuffering);
