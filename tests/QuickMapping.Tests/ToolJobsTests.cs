@@ -101,6 +101,7 @@ namespace QuickMapping.Tests
             using (Host host = new Host())
             {
                 IFeatureLayer pts = host.AddLayer("pts", "data", new[] { Host.Pt(0, 0), Host.Pt(3, 0), Host.Pt(6, 0), Host.Pt(100, 0), Host.Pt(200, 0), Host.Pt(204, 0) });
+                int tables = ((ITableCollection)Host.Map).TableCount;
                 PumpingForm form = Host.Open(new PumpingForm(Host.View, Host.Toc, pts));
                 Host.Set(form, "distance_txt", "5");
                 Host.Click(form, "Apply_btn");
@@ -113,7 +114,7 @@ namespace QuickMapping.Tests
                     foreach (IFeature b in kept.Where(b => b != a))
                         Assert.True(System.Math.Abs(((IPoint)a.Shape).X - ((IPoint)b.Shape).X) > 5);
                 Assert.Equal(-1, pts.FeatureClass.FindField("weight_123"));
-                Assert.Equal(0, ((ITableCollection)Host.Map).TableCount);
+                Assert.Equal(tables, ((ITableCollection)Host.Map).TableCount);
             }
         }
 
