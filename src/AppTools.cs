@@ -92,15 +92,22 @@ namespace QuickMapping
             // A null filter visits every row; non-recycling keeps each feature a separate object
             // while it is written back.
             IFeatureCursor pFeatru = pFc.Update(null, false);
-            IFeature itemFeat = pFeatru.NextFeature();
-            while (itemFeat != null)
+            try
             {
-                // Every row receives the same value; a value that does not match the field type
-                // makes set_Value throw.
-                itemFeat.set_Value(fieldIndex, value);
-                //表示要更新和保存featurecursor;                         
-                pFeatru.UpdateFeature(itemFeat);
-                itemFeat = pFeatru.NextFeature();
+                IFeature itemFeat = pFeatru.NextFeature();
+                while (itemFeat != null)
+                {
+                    // Every row receives the same value; a value that does not match the field
+                    // type makes set_Value throw, and the cursor is still released.
+                    itemFeat.set_Value(fieldIndex, value);
+                    //表示要更新和保存featurecursor;                         
+                    pFeatru.UpdateFeature(itemFeat);
+                    itemFeat = pFeatru.NextFeature();
+                }
+            }
+            finally
+            {
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeatru)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatru);
             }
         }
 

@@ -17,6 +17,7 @@ namespace QuickMapping
             ILayer currentLayer = ArcMap.Document.SelectedLayer;
             BuilddingsForm bf = new BuilddingsForm(pTocView, pCTView, currentLayer);
             bf.ShowDialog();
+            bf.Dispose();
         }
 
         protected override void OnUpdate()

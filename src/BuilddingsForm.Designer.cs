@@ -74,6 +74,7 @@ namespace QuickMapping
             this.Layers_com.Name = "Layers_com";
             this.Layers_com.Size = new System.Drawing.Size(181, 20);
             this.Layers_com.TabIndex = 2;
+            this.Layers_com.SelectedIndexChanged += new System.EventHandler(this.Layers_com_SelectedIndexChanged);
             // 
             // label1
             // 

@@ -113,7 +113,7 @@ namespace QuickMapping
 
             IActiveView pActiveView = ArcMap.Document.ActivatedView;
             IContentsView pContentsView = ArcMap.Document.CurrentContentsView;
-            ILayer pLayer = ArcMap.Document.SelectedLayer;
+            ILayer pLayer = selectedLayer;
             IFeatureLayer pFeatureLayer = pLayer as IFeatureLayer;
             IFeatureClass pFeatureClass;
             #region 创建多边形要素类
@@ -201,6 +201,7 @@ namespace QuickMapping
                 //自动跳向下一个记录
                 feature = featureCursor.NextFeature();
             }
+            if (System.Runtime.InteropServices.Marshal.IsComObject(featureCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(featureCursor);
             #endregion
 
             #region 渲染阴影图层
@@ -335,10 +336,17 @@ namespace QuickMapping
                     if (allLayers[i].Equals(selectedLayer))
                     {
                         Layers_com.SelectedIndex = i;
-                        break;
+                        return;
                     }
                 }
             }
+            // A layer that is not a listed polygon layer is not used; the user picks one.
+            selectedLayer = null;
+        }
+
+        private void Layers_com_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            selectedLayer = allLayers[Layers_com.SelectedIndex] as ILayer;
         }
         private void Canncel_btn_Click(object sender, EventArgs e)
         {
@@ -359,6 +367,7 @@ namespace QuickMapping
                 // The trailing backslash matches the form of the default path C:\GISTemp\.
                 savePath_txt.Text = fol.SelectedPath + "\\";
             }
+            fol.Dispose();
         }
 
 

@@ -15,9 +15,9 @@ namespace QuickMapping
             base.OnPaint(pe);
             if (!DesignMode)
             {
-                // The brush is created on the clip rectangle, so the gradient spans only the area
-                // being repainted.
-                LinearGradientBrush brush = new LinearGradientBrush(pe.ClipRectangle, Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal);
+                // The brush spans the whole control, so a partial repaint shows its part of the
+                // same gradient.
+                LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle, Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal);
                 // TrackItems must hold at least one item; an empty list throws when the first
                 // element is read.
                 int itemCount = TrackItems.Count;
@@ -42,7 +42,7 @@ namespace QuickMapping
                 {
                     fs[itemCount - 1] = 1f;
                     cs[itemCount - 1] = Color.Empty; 
-                    fs[itemCount - 2] = toValue - 0.0001f;
+                    fs[itemCount - 2] = toValue + 0.0001f;
                     cs[itemCount - 2] = Color.Empty;
                 }
                 for (int i = 0; i < TrackItems.Count; i++)

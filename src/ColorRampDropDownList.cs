@@ -41,6 +41,7 @@ namespace QuickMapping
                 pen = new Pen(Color.FromArgb(255, 255, 255));
                 e.Graphics.DrawRectangle(pen, itemBounds);
             }
+            pen.Dispose();
             ColorRamp colorRamp = (ColorRamp)this.Items[e.Index];
 
             LinearGradientBrush brush = new LinearGradientBrush(e.Bounds, colorRamp.fromColor, colorRamp.toColor, LinearGradientMode.Horizontal);
@@ -56,6 +57,7 @@ namespace QuickMapping
             }
             itemBounds = new Rectangle(3, e.Bounds.Y, e.Bounds.Width - 5, e.Bounds.Height - 2);
             e.Graphics.FillRectangle(brush, itemBounds);
+            brush.Dispose();
         }
     }
 }

@@ -42,7 +42,7 @@ namespace QuickMapping
         {
             IWorkspace pWorkspace = GetWorkspace(pFeatClass);
             IRepresentationWorkspaceExtension pRepWSExt = GetRepWSExt(pWorkspace);
-            bool result = pRepWSExt.get_FeatureClassHasRepresentations(pFeatClass);
+            bool result = pRepWSExt != null && pRepWSExt.get_FeatureClassHasRepresentations(pFeatClass);
 
             return result;
         }
@@ -57,8 +57,7 @@ namespace QuickMapping
             ESRIUID.Value = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}";
 
             IWorkspaceExtension pWSExt = pWSEExtManager.FindExtension(ESRIUID);
-            // The cast yields null when the extension is absent, and callers such as HasRepClass
-            // use the result without a null check.
+            // The cast yields null when the extension is absent; HasRepClass then answers false.
             IRepresentationWorkspaceExtension pRepWSExt = pWSExt as IRepresentationWorkspaceExtension;
 
             return pRepWSExt;
@@ -70,11 +69,11 @@ namespace QuickMapping
             IDataset pDataset = pFeatClass as IDataset;
             string name = pDataset.Name;
 
-            // Only the part after the first dot is kept, so a qualified name such as "owner.table"
-            // becomes "table"; a name with two or more dots keeps just its second segment.
+            // Only the part after the last dot is kept, so a qualified name such as "owner.table"
+            // or "database.owner.table" becomes "table".
             if (name.Contains('.'))
             {
-                name = name.Split('.')[1];
+                name = name.Split('.').Last();
             }
             return name;
         }

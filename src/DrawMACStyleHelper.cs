@@ -65,6 +65,7 @@ namespace QuickMapping
 
             drawBrush.InterpolationColors = drawColorBlend;
             FillPill(drawBrush, drawRectF, g);
+            drawBrush.Dispose();
 
             // The second pass starts from pure white to form the gloss highlight and skips
             // drawColor2.
@@ -80,6 +81,7 @@ namespace QuickMapping
             drawBrush.InterpolationColors = drawColorBlend;
             // Example: a 100 x 20 rect gives a 94 x 14 highlight at an offset of (3, 3).
             FillPill(drawBrush, RectangleF.Inflate(drawRectF, -3, -3), g);
+            drawBrush.Dispose();
 
         }
 
@@ -107,6 +109,7 @@ namespace QuickMapping
 
             drawBrush.InterpolationColors = drawColorBlend;
             FillPill(drawBrush, drawRectF, g);
+            drawBrush.Dispose();
 
         }
 

@@ -230,7 +230,9 @@ namespace QuickMapping
             }
             catch
             {
+                // The tool's messages are shown, and the failure stops the run in apply_btn_Click.
                 MessageBox.Show(gp.GetMessages(ref sev));
+                throw;
             }
 
 
@@ -329,6 +331,7 @@ namespace QuickMapping
                 result.Add(rowValue);
                 pRow = pCursor.NextRow();
             }
+            if (System.Runtime.InteropServices.Marshal.IsComObject(pCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
             return result;
 
         }
@@ -424,6 +427,7 @@ namespace QuickMapping
                 colorValueList.Add(0);
                 pfea = pCursor.NextFeature();
             }
+            if (System.Runtime.InteropServices.Marshal.IsComObject(pCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
             int[] setColors = new int[] { 1, 2, 3, 4 };
             ITable pTable = OpenTable(gdbPath, "polygonTable");
             // A polygon is coloured here only when it is a shared neighbour of two neighbours in a
@@ -485,6 +489,7 @@ namespace QuickMapping
                     lastID = cBID;
                     pRow = pCur.NextRow();
                 }
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pCur)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pCur);
 
             }
             // The update cursor must return features in the same order as the earlier search so
@@ -499,6 +504,7 @@ namespace QuickMapping
                 cIndex++;
                 pUFeature = pUpdateCursor.NextFeature();
             }
+            if (System.Runtime.InteropServices.Marshal.IsComObject(pUpdateCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pUpdateCursor);
 
         }
 
@@ -551,9 +557,9 @@ namespace QuickMapping
                 pQFilter.WhereClause = "src_FID=" + pfea.OID;
                 ICursor pCur = mTable.Search(pQFilter, false);
                 IRow pRow = pCur.NextRow();
-                int srcInd = pRow.Fields.FindField("src_Fid");
-                int nbrInd = pRow.Fields.FindField("nbr_Fid");
-                int nodeInd = pRow.Fields.FindField("NODE_COUNT");
+                int srcInd = mTable.FindField("src_Fid");
+                int nbrInd = mTable.FindField("nbr_Fid");
+                int nodeInd = mTable.FindField("NODE_COUNT");
                 while (pRow != null)
                 {
                     if (index > 3)
@@ -572,11 +578,12 @@ namespace QuickMapping
                         if (color == 0)
                         {
 
-                            pNbrFeature.set_Value(nodeInd, colors[index]);
-                            pNbrFeature.Store();
+                            pRow.set_Value(nodeInd, colors[index]);
+                            pRow.Store();
                             index++;
                         }
                     }
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(pUpdateCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pUpdateCursor);
                     pRow = pCur.NextRow();
                 }
                 pfea = pCursor.NextFeature();
@@ -612,7 +619,7 @@ namespace QuickMapping
                     else
                     {
                         inputColor = inputColor + 1;
-                        feature.set_Value(feature.Fields.FindField("color_t"), inputColor + 1);
+                        feature.set_Value(feature.Fields.FindField("color_t"), inputColor);
                         feature.Store();
                     }
                     IQueryFilter mFilter = new QueryFilterClass();
@@ -642,11 +649,10 @@ namespace QuickMapping
 
             // Order matters: the geodatabase, then the neighbour table in it, then the colours
             // read from that table, then the renderer that reads the colours.
-            CreateFileGDB();
-            createNearTable();
-
             try
             {
+                CreateFileGDB();
+                createNearTable();
 
                 this.ConfigColor();
                 this.setLayerRen();
@@ -670,6 +676,7 @@ namespace QuickMapping
             // The last argument is passed to setAllLayers as is.
             setAllLayers sa = new setAllLayers(pActiveView, pTocView, selectedLayer, 1);
             sa.ShowDialog();
+            sa.Dispose();
         }
     }
 }

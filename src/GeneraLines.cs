@@ -367,37 +367,47 @@ namespace QuickMapping
         /// <param name="e"></param>
         private void apply_btn_Click(object sender, EventArgs e)
         {
+            if (selectedLayer == null)
+            {
+                MessageBox.Show("没有选中图层");
+                return;
+            }
             apply_btn.Enabled = false;
             waiPath = waiPath_txt.Text;
             neiPath = neiPath_txt.Text;
             pro_Bar.Visible = true;
-            // Both folders are created even when only one output is checked. An empty path text
-            // makes CreateDirectory throw before any processing starts.
-            if (Directory.Exists(waiPath) == false)
-            { 
-                Directory.CreateDirectory(waiPath);
-            }
-            if (Directory.Exists(neiPath) == false)
+            process_Lab.Visible = true;
+            try
             {
-                Directory.CreateDirectory(neiPath);
+                // Both folders are created even when only one output is checked. An empty path
+                // text makes CreateDirectory throw before any processing starts.
+                if (Directory.Exists(waiPath) == false)
+                { 
+                    Directory.CreateDirectory(waiPath);
+                }
+                if (Directory.Exists(neiPath) == false)
+                {
+                    Directory.CreateDirectory(neiPath);
+                }
+
+                // Inner lines run before outer lines. Each run sets its own progress value and
+                // label text, so the order shows as 30, then 40, then 60.
+                if (neiPolyline_ck.Checked == true)
+                {
+                    generaNeiLine();
+                }
+
+                if (waiPoyline_ck.Checked == true)
+                {
+                    generaWaiLine();
+                }
+            }
+            catch (Exception ex)
+            {
+                // A failed step is shown, and the button and progress display are reset below.
+                MessageBox.Show(ex.Message);
             }
 
-            // Inner lines run before outer lines. Each run sets its own progress value and label
-            // text, so the order shows as 30, then 40, then 60.
-            if (neiPolyline_ck.Checked == true)
-            {
-                // Running this with no layer selected makes selectedLayer null, and the following
-                // dereference throws.
-                generaNeiLine();
-            }
-
-            if (waiPoyline_ck.Checked == true)
-            {
-                generaWaiLine();
-            }
-
-            // If a geoprocessing step throws, this line is never reached and the button stays
-            // disabled.
             apply_btn.Enabled = true;
 
             pro_Bar.Visible = false;
@@ -553,6 +563,7 @@ namespace QuickMapping
                 //文本框取得地址
                 waiPath_txt.Text = fbd.SelectedPath;
             }
+            fbd.Dispose();
 
         }
 
@@ -571,6 +582,7 @@ namespace QuickMapping
                 //文本框取得地址
                 neiPath_txt.Text = fbd.SelectedPath;
             }
+            fbd.Dispose();
 
         }
 

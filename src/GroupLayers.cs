@@ -14,6 +14,7 @@ namespace QuickMapping
             IActiveView pTocView = ArcMap.Document.ActivatedView;
             groupLayerForm glf = new groupLayerForm(pTocView);
             glf.ShowDialog();
+            glf.Dispose();
         }
 
         protected override void OnUpdate()

@@ -38,6 +38,7 @@ namespace QuickMapping
             LabelStackForm lsf = new LabelStackForm(pTocView, pCTView,currentLayer);
             // Modal, so ArcMap is blocked until the stacking form closes.
             lsf.ShowDialog();
+            lsf.Dispose();
         }
 
 

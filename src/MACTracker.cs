@@ -99,7 +99,7 @@ namespace QuickMapping
 
             catch (Exception ex)
             {
-                throw new System.Exception("比较异常", ex.InnerException);
+                throw new System.Exception("比较异常", ex);
             }
             return result;
         }

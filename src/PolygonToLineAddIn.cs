@@ -21,6 +21,7 @@ namespace QuickMapping
             ILayer sLayer = ArcMap.Document.SelectedLayer;
             GeneraLines gl = new GeneraLines(tActiveView, tocView, sLayer);
             gl.ShowDialog();
+            gl.Dispose();
         }
         protected override void OnUpdate()
         {

@@ -198,7 +198,8 @@ namespace QuickMapping
                 } 
             }
 
-            return true;
+            // False when createField could not add the field.
+            return pointLayer.FeatureClass.FindField(weightFieldName) > -1;
             
         }
 
@@ -338,6 +339,7 @@ namespace QuickMapping
             }
             Apply_btn.Enabled = false;
             this.prBar.Visible = true;
+            this.processLabel.Visible = true;
             this.processLabel.Text = "开始执行抽稀";
             this.prBar.Value = 5;
             // The geodatabase must exist before getPointDistance2 writes its output table into it.
@@ -346,8 +348,8 @@ namespace QuickMapping
             bool success = AddPupmField(selectedLayer as IFeatureLayer);
             this.prBar.Value = 10;
             this.processLabel.Text = "创建临时字段成功";
-            // An exception inside the distance and ranking step is only shown. The layer
-            // definition and cleanup below still run.
+            // An exception inside the distance and ranking step is shown and ends the run before
+            // the layer definition, the cleanup and the success message.
             if (success)
             {
                 try
@@ -357,11 +359,14 @@ namespace QuickMapping
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    Apply_btn.Enabled = true;
+                    return;
                 }
 
             } else
             {
                 MessageBox.Show("抽稀失败");
+                Apply_btn.Enabled = true;
                 return;
             }
             this.prBar.Value = 92;
@@ -582,6 +587,8 @@ namespace QuickMapping
                 foreach (int pointID in tempList)
                 {
                     GPSubPoints.RelationClass eachPointRow = pHashMap[pointID];
+                    // A point already removed by an earlier group of this level no longer competes.
+                    if (eachPointRow.STATUS == -99) continue;
                     List<int> tempList2 = new List<int>();
 
                     foreach (KeyValuePair<int, Double> tempItem in eachPointRow.getPDIC)
@@ -1096,7 +1103,9 @@ namespace QuickMapping
         private void deleteGDB() {
 
             IDataset dataset = this.tempTable as IDataset;
+            IDataset gdb = dataset.Workspace as IDataset;
             dataset.Delete();
+            gdb.Delete();
         }
 
         /// <summary>
@@ -1134,6 +1143,7 @@ namespace QuickMapping
         {
             setAllLayers sf = new setAllLayers(this.pActiveView,this.pTocView, this.selectedLayer, 2);
             sf.ShowDialog();
+            sf.Dispose();
         }
 
 

@@ -17,6 +17,7 @@ namespace QuickMapping
             ILayer currentLayer = ArcMap.Document.SelectedLayer;
             RamdomFillForm rff = new RamdomFillForm(pTocView, pCTView, currentLayer);
             rff.ShowDialog();
+            rff.Dispose();
         }
 
         protected override void OnUpdate()

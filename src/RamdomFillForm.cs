@@ -101,7 +101,7 @@ namespace QuickMapping
         private void setSelectedLayer()
         {
             // If the layer passed in is not a listed polygon layer, nothing is preselected and
-            // selectedLayer keeps its value until the user picks one.
+            // selectedLayer is cleared until the user picks one.
             if (selectedLayer != null)
             {
                 for (int i = 0; i < this.allLayers.Count; i++)
@@ -113,6 +113,7 @@ namespace QuickMapping
                     }
                 }
             }
+            selectedLayer = null;
         }
 
         private void RamdomFillForm_Load(object sender, EventArgs e)
@@ -136,16 +137,17 @@ namespace QuickMapping
             ISymbolSelector symbolSelector = new SymbolSelectorClass();
             symbolSelector.AddSymbol(ms as ISymbol);
             bool br = false;
-            // If the selector is cancelled, selectedSym is left unchanged, but the preview still
-            // shows the default diamond.
+            // If the selector is cancelled, selectedSym is left unchanged and the preview shows
+            // it, or the default diamond while none has been chosen.
             br = symbolSelector.SelectSymbol(0);
-            ISymbol symbol = ms as ISymbol;
+            ISymbol symbol = selectedSym ?? (ms as ISymbol);
             if (br)
             {
                 symbol = symbolSelector.GetSymbolAt(0);
                 selectedSym = symbol;
             }
             
+            if (this.pictureBox1.Image != null) this.pictureBox1.Image.Dispose();
             this.pictureBox1.Image =PreViewMarkerSymbol(symbol, 50, 50);
         }
         /// <summary>
@@ -181,6 +183,7 @@ namespace QuickMapping
             {
                 this.savePath_txt.Text = dialog.SelectedPath;
             }
+            dialog.Dispose();
         }
 
         private void Cancel_btn_Click(object sender, EventArgs e)

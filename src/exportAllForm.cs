@@ -35,6 +35,7 @@ namespace QuickMapping
             {
                 path_txt.Text = fbd.SelectedPath;
             }
+            fbd.Dispose();
         }
 
         private void apply_btn_Click(object sender, EventArgs e)

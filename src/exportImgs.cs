@@ -19,6 +19,7 @@ namespace QuickMapping
             // Opens the export dialog modally; it takes no view or layer arguments.
             exportAllForm eA = new exportAllForm();
             eA.ShowDialog();
+            eA.Dispose();
         }
         protected override void OnUpdate()
         {

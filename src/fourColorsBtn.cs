@@ -19,6 +19,7 @@ namespace QuickMapping
             FourColorForm fcf=new FourColorForm(pTocView, pCTView,currentLayer);
             // Shown modally with the selected layer, which may be null.
             fcf.ShowDialog();
+            fcf.Dispose();
         }
 
 

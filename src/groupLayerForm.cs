@@ -109,12 +109,16 @@ namespace QuickMapping
         {
             if (scale_gridview.Rows.Count != 0)
             {
-                // Only the first row is validated. A later non-numeric row, for example from an
-                // imported file, throws at the double.Parse inside the loop.
+                // Every row is validated before the map is cleared, so a blank or non-numeric row,
+                // for example from an imported file, leaves the map as it was.
                 string ss = scale_gridview.Rows[0].Cells[0].Value.ToString();
                 try
                 {
                     double f = double.Parse(ss);
+                    for (int i = 1; i < scale_gridview.RowCount; i++)
+                    {
+                        f = double.Parse(scale_gridview.Rows[i].Cells[0].Value.ToString());
+                    }
                 }
                 catch (Exception)
                 {
@@ -158,7 +162,7 @@ namespace QuickMapping
                     }
                     for (int j = 0; j < arr.Count; j++)
                     {
-                        IGeoFeatureLayer l = arr[j] as IGeoFeatureLayer;
+                        ILayer l = arr[j] as ILayer;
                         // Each group receives its own copy of every layer, so N scales produce N
                         // full copies of the original layer list.
                         IObjectCopy copy = new ObjectCopyClass();
@@ -206,6 +210,7 @@ namespace QuickMapping
                     }
                 }
             }
+            ofd.Dispose();
         }
     }
 }

@@ -25,6 +25,7 @@ namespace QuickMapping
             }
             optimizePointsDisplayForm op = new optimizePointsDisplayForm(tActiveView, tocView, sLayer);
             op.ShowDialog();
+            op.Dispose();
         }
         protected override void OnUpdate()
         {

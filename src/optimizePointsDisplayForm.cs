@@ -96,6 +96,7 @@ namespace QuickMapping
             this.Layers_com.Name = "Layers_com";
             this.Layers_com.Size = new System.Drawing.Size(252, 26);
             this.Layers_com.TabIndex = 0;
+            this.Layers_com.SelectedIndexChanged += new System.EventHandler(this.Layers_com_SelectedIndexChanged);
             // 
             // label1
             // 
@@ -257,6 +258,11 @@ namespace QuickMapping
             }
         }
 
+        private void Layers_com_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            selectedLayer = allLayers[Layers_com.SelectedIndex] as ILayer;
+        }
+
         private void Cancel_Btn_Click(object sender, EventArgs e)
         {
             this.Close();
@@ -398,15 +404,16 @@ namespace QuickMapping
 
         private bool CandoOpt(int level,int initScale,float cellSize)
         {
-            // Both values are halved once per level, matching how the levels are built later.
-            // Example: scale 50000, size 200, level 3 gives 6250 and 25, which pass; level 5 gives
-            // a grid of 6.25, which is refused.
+            // The scale is halved once per level and the grid once per level after the first,
+            // matching how the levels are built later. Example: scale 50000, size 200, level 3
+            // gives 6250 and 50, which pass; size 60 at level 4 gives a grid of 7.5, which is
+            // refused.
             double maxScale = (double)initScale;
             double minGridsize = (double)cellSize;
             for (int i = 1; i < level + 1; i++)
             {
                 maxScale = maxScale / 2;
-                minGridsize = minGridsize / 2;
+                if (i > 1) minGridsize = minGridsize / 2;
             }
             if (maxScale < 1000)
             {
@@ -637,6 +644,7 @@ namespace QuickMapping
                 // points found within the search radius.
                 _value = int.Parse(pRow.get_Value(pRow.Fields.FindField("FREQUENCY")).ToString()); 
             }
+            if (System.Runtime.InteropServices.Marshal.IsComObject(pCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
             return _value;
         }
     
@@ -713,9 +721,11 @@ namespace QuickMapping
                     pFeature.set_Value(fIndex, cellsize);
                     pFeatCursor.UpdateFeature(pFeature);
                 }
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeatCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCursor);
                 pRow2 = sCursor.NextRow();
 
             }
+            if (System.Runtime.InteropServices.Marshal.IsComObject(sCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(sCursor);
         }
         /// <summary>
         /// 使用pointdis分析分析优化配置。
@@ -746,8 +756,10 @@ namespace QuickMapping
                     pFeature.set_Value(fIndex,bc);
                     pFeatCursor.UpdateFeature(pFeature);                    
                 }
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeatCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCursor);
                 pRow2 = sCursor.NextRow();
             }
+            if (System.Runtime.InteropServices.Marshal.IsComObject(sCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(sCursor);
         }
 
         ITable PointDisAndStaic2(IFeatureLayer fishPoints, IFeatureClass inputPoints, string tempgdbPath,float cellsize,string configHouzhui)

@@ -17,6 +17,7 @@ namespace QuickMapping
             ILayer currentLayer = ArcMap.Document.SelectedLayer;
             PumpingForm pf = new PumpingForm(pTocView, pCTView, currentLayer);
             pf.ShowDialog();
+            pf.Dispose();
         }
 
         protected override void OnUpdate()

@@ -17,6 +17,7 @@ namespace QuickMapping
             ILayer currentLayer = ArcMap.Document.SelectedLayer;
             riverForm rf = new riverForm(pTocView, pCTView, currentLayer);
             rf.ShowDialog();
+            rf.Dispose();
         }
 
         protected override void OnUpdate()

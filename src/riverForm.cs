@@ -96,9 +96,8 @@ namespace QuickMapping
             {
                 for (int i = 0; i < allLayers.Count; i++)
                 {
-                    // Leaves the combo unselected if the layer passed in is not a polygon feature
-                    // layer in the map. Setting SelectedIndex raises SelectedIndexChanged, which
-                    // reassigns the same layer.
+                    // Setting SelectedIndex raises SelectedIndexChanged, which reassigns the same
+                    // layer.
                     if (allLayers[i].Equals(selectedLayer))
                     {
                         Layers_com.SelectedIndex = i;
@@ -106,6 +105,9 @@ namespace QuickMapping
                     }
                 }
             }
+            // A layer that is not a polygon feature layer in the map leaves the combo unselected
+            // and no layer chosen.
+            selectedLayer = null;
 
         }
         private void cancel_btn_Click(object sender, EventArgs e)
@@ -164,11 +166,16 @@ namespace QuickMapping
             // session.
             apply_btn.Enabled = false;
             IRepresentationClass pRepClass = this.SetFeatureRep(pFeatureLayer.FeatureClass);
-            //创建表达渲染器
-            IRepresentationRenderer pRepRenderer = new RepresentationRendererClass();
-            pRepRenderer.RepresentationClass = pRepClass;
-            IGeoFeatureLayer pRepLayer = selectedLayer as IGeoFeatureLayer;
-            pRepLayer.Renderer = pRepRenderer as IFeatureRenderer;
+            // A failed SetFeatureRep has shown its message and leaves the layer's renderer as it
+            // was.
+            if (pRepClass != null)
+            {
+                //创建表达渲染器
+                IRepresentationRenderer pRepRenderer = new RepresentationRendererClass();
+                pRepRenderer.RepresentationClass = pRepClass;
+                IGeoFeatureLayer pRepLayer = selectedLayer as IGeoFeatureLayer;
+                pRepLayer.Renderer = pRepRenderer as IFeatureRenderer;
+            }
             pActiveView.Refresh();
             pTocView.Refresh(null);
             apply_btn.Enabled = true;
@@ -320,13 +327,14 @@ namespace QuickMapping
 
                 //获取或创建表达之后，需将要素的表达规则统一设置为1，才能应用渐变效果
                 IWorkspaceEdit pWorkspaceEdit = DataSourceFuns.GetWorkspace(pFeatCls) as IWorkspaceEdit;
-                // A session is started only if none is open, but the code below always stops and
-                // saves it, including one that was already open.
-                if (!pWorkspaceEdit.IsBeingEdited())
+                // A session is started only if none is open, and only a session started here is
+                // stopped and saved below; an open one gets just this edit operation.
+                bool startedEditing = !pWorkspaceEdit.IsBeingEdited();
+                if (startedEditing)
                 {
                     pWorkspaceEdit.StartEditing(true);
-                    pWorkspaceEdit.StartEditOperation();
                 }
+                pWorkspaceEdit.StartEditOperation();
 
                 IFeatureLayer pFeatLyr = selectedLayer as IFeatureLayer;
                 // A non-recycling cursor is used because each feature it returns is modified and
@@ -341,14 +349,16 @@ namespace QuickMapping
                     pFeature.Store();
                     pFeature = pFeatCursor.NextFeature();
                 }
+                if (System.Runtime.InteropServices.Marshal.IsComObject(pFeatCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatCursor);
                 pWorkspaceEdit.StopEditOperation();
-                pWorkspaceEdit.StopEditing(true);
+                if (startedEditing) pWorkspaceEdit.StopEditing(true);
                 return pRepCls;
             }
             catch (Exception e)
             {
-                // Any exception yields null, and apply_btn_Click then assigns a renderer built on
-                // it.
+                // Any exception is shown and yields null, and apply_btn_Click then leaves the
+                // renderer as it was.
+                ShowMessage(e.Message);
                 return null;
             }
         }

@@ -145,7 +145,7 @@ namespace ESRI.ArcGIS.Carto
         }
     }
 
-    public class GroupLayerClass : IGroupLayer, ICompositeLayer
+    public class GroupLayerClass : IGroupLayer, ICompositeLayer, ICopyable
     {
         internal readonly List<ILayer> layers = new List<ILayer>();
         public string Name { get; set; } = "New Group Layer";
@@ -156,6 +156,13 @@ namespace ESRI.ArcGIS.Carto
         public void Add(ILayer Layer) { layers.Add(Layer); }
         public int Count { get { return layers.Count; } }
         public ILayer get_Layer(int Index) { return layers[Index]; }
+
+        public object CopyOf()
+        {
+            GroupLayerClass copy = new GroupLayerClass { Name = Name, Visible = Visible, MinimumScale = MinimumScale, MaximumScale = MaximumScale, Expanded = Expanded };
+            foreach (ILayer layer in layers) copy.Add(new ObjectCopyClass().Copy(layer) as ILayer);
+            return copy;
+        }
     }
 
     internal class LayerEnumerator : IEnumLayer

@@ -598,6 +598,13 @@ namespace ESRI.ArcGIS.Geodatabase
             return all.TryGetValue(Key(path), out ws) ? ws : null;
         }
 
+        /// <summary>Forgets the workspace and removes its folder.</summary>
+        internal static void Delete(Workspace ws)
+        {
+            all.Remove(Key(ws.PathName));
+            if (System.IO.Directory.Exists(ws.PathName)) System.IO.Directory.Delete(ws.PathName, true);
+        }
+
         internal static Workspace Create(string path, esriWorkspaceType type)
         {
             Workspace ws = new Workspace(path, type);
@@ -621,7 +628,7 @@ namespace ESRI.ArcGIS.Geodatabase
         }
     }
 
-    internal class Workspace : IWorkspace, IWorkspaceEdit, IFeatureWorkspace, IWorkspaceExtensionManager
+    internal class Workspace : IWorkspace, IWorkspaceEdit, IFeatureWorkspace, IWorkspaceExtensionManager, IDataset
     {
         internal const string RepresentationExtensionId = "{FD05270A-8E0B-4823-9DEE-F149347C32B6}";
         internal readonly Dictionary<string, Table> datasets = new Dictionary<string, Table>(StringComparer.OrdinalIgnoreCase);
@@ -632,6 +639,8 @@ namespace ESRI.ArcGIS.Geodatabase
         internal Workspace(string path, esriWorkspaceType type) { PathName = path; this.type = type; }
 
         public string PathName { get; }
+        public string Name { get { return PathName.Split('\\', '/').Last(); } }
+        IWorkspace IDataset.Workspace { get { return this; } }
         public IWorkspaceFactory WorkspaceFactory { get { return new WorkspaceFactory(type); } }
         internal string OidFieldName { get { return type == esriWorkspaceType.esriFileSystemWorkspace ? "FID" : "OBJECTID"; } }
         internal int FirstOid { get { return type == esriWorkspaceType.esriFileSystemWorkspace ? 0 : 1; } }
@@ -676,6 +685,7 @@ namespace ESRI.ArcGIS.Geodatabase
                 t.records[oid][index] = value;
         }
 
+        public void Delete() { Workspaces.Delete(this); }
         public bool IsBeingEdited() { return editing; }
         public void StartEditing(bool withUndoRedo) { editing = true; }
         public void StopEditing(bool saveEdits) { editing = false; }

@@ -31,6 +31,15 @@ namespace QuickMapping.Tests
                 Paint(box, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 100, 10)));
                 Assert.True(bmp.GetPixel(1, 5).R > 200 && bmp.GetPixel(98, 5).B > 200);
 
+                g.Clear(Color.White);
+                box = new ColorRampBox { Size = new Size(100, 10), TrackItems = box.TrackItems };
+                Paint(box, "OnPaint", new PaintEventArgs(g, new Rectangle(50, 0, 50, 10)));
+                Assert.True(bmp.GetPixel(52, 5).R < 180, "a partial repaint shows its part of the whole ramp");
+                box.TrackItems = new List<MACTracker> { new MACTracker(0, Color.Red), new MACTracker(50, Color.Blue) };
+                Paint(box, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 100, 10)));
+                Color padded = bmp.GetPixel(45, 5);
+                Assert.True(padded.G < 60 && padded.B > 150, "a ramp ending below 100 keeps its colours up to the end: " + padded);
+
                 ColorRampDropDownList list = new ColorRampDropDownList();
                 Paint(list, "OnDrawItem", new DrawItemEventArgs(g, SystemFonts.DefaultFont, new Rectangle(0, 0, 100, 10), 0, DrawItemState.None));
                 Color first = bmp.GetPixel(4, 5);

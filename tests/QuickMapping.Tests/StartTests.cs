@@ -74,12 +74,18 @@ namespace QuickMapping.Tests
                 File.Copy(Path.Combine(host.Folder, "data", "river.shp"), Path.Combine(host.Folder, "hydro.gdb", "river.shp"));
                 File.Copy(Path.Combine(host.Folder, "data", "river.shx"), Path.Combine(host.Folder, "hydro.gdb", "river.shx"));
                 File.Copy(Path.Combine(host.Folder, "data", "river.dbf"), Path.Combine(host.Folder, "hydro.gdb", "river.dbf"));
+                foreach (string ext in new[] { ".shp", ".shx", ".dbf" })
+                    File.Copy(Path.Combine(host.Folder, "data", "river" + ext), Path.Combine(host.Folder, "hydro.gdb", "sde.gis.river" + ext));
+                IFeatureLayer wells = host.AddLayer("wells", "data", new[] { Host.Pt(5, 5) });
                 IFeatureWorkspace gdb = (IFeatureWorkspace)new FileGDBWorkspaceFactoryClass().OpenFromFile(Path.Combine(host.Folder, "hydro.gdb"), 0);
                 IFeatureLayer river = new FeatureLayerClass { Name = "river", FeatureClass = gdb.OpenFeatureClass("river") };
                 Host.Map.AddLayer(river);
 
                 Host.Click(Host.Open(new riverForm(Host.View, Host.Toc, shapefile)), "apply_btn");
-                Assert.Equal(new[] { "当前数据源不是GDB格式，请转到GDB格式再执行" }, host.Messages.ToArray());
+                Host.Click(Host.Open(new riverForm(Host.View, Host.Toc, wells)), "apply_btn");
+                Assert.Equal(new[] { "当前数据源不是GDB格式，请转到GDB格式再执行", "没有选中图层" }, host.Messages.ToArray());
+                Assert.False(DataSourceFuns.HasRepClass(shapefile.FeatureClass));
+                Assert.Equal("river_Rep", DataSourceFuns.GetRepClassName(gdb.OpenFeatureClass("sde.gis.river")));
 
                 Host.Click(Host.Open(new riverForm(Host.View, Host.Toc, river)), "apply_btn");
                 IRepresentationRenderer renderer = (IRepresentationRenderer)((IGeoFeatureLayer)river).Renderer;
@@ -96,6 +102,9 @@ namespace QuickMapping.Tests
             using (Host host = new Host())
             {
                 IFeatureLayer parcels = host.AddLayer("parcels", "data", new[] { Host.Square(0, 0, 10) });
+                IGroupLayer land = new GroupLayerClass { Name = "land" };
+                host.AddLayer("lots", "data", new[] { Host.Square(0, 0, 5) }, land);
+                Host.Map.AddLayer(land);
                 groupLayerForm form = Host.Open(new groupLayerForm(Host.View));
                 foreach (string scale in new[] { "5000", "-10000", "abc", "2500" })
                 {
@@ -103,6 +112,12 @@ namespace QuickMapping.Tests
                     Host.Click(form, "addScale_btn");
                 }
                 Assert.Equal(new[] { "请输入正确的数字" }, host.Messages.ToArray());
+                DataGridView grid = Host.Get<DataGridView>(form, "scale_gridview");
+                Host.Ui(() => grid.Rows.Add(""));
+                Host.Click(form, "apply");
+                Assert.StartsWith("文本格式错误", host.Messages.Last());
+                Assert.Same(parcels, Host.Map.get_Layer(1));
+                Host.Ui(() => grid.Rows.RemoveAt(3));
                 Host.Click(form, "apply");
 
                 Assert.Equal(3, Host.Map.LayerCount);
@@ -111,7 +126,10 @@ namespace QuickMapping.Tests
                 Assert.Equal(10000, Host.Map.get_Layer(2).MinimumScale);
                 for (int i = 0; i < 3; i++)
                 {
-                    IFeatureLayer copy = (IFeatureLayer)((ICompositeLayer)Host.Map.get_Layer(i)).get_Layer(0);
+                    IFeatureLayer copy = (IFeatureLayer)((ICompositeLayer)Host.Map.get_Layer(i)).get_Layer(1);
+                    ICompositeLayer group = (ICompositeLayer)((ICompositeLayer)Host.Map.get_Layer(i)).get_Layer(0);
+                    Assert.Equal("lots", group.get_Layer(0).Name);
+                    Assert.NotSame(land, group);
                     Assert.NotSame(parcels, copy);
                     Assert.Same(parcels.FeatureClass, copy.FeatureClass);
                     Assert.Equal("parcels", copy.Name);

@@ -78,7 +78,9 @@ namespace QuickMapping.Tests
                 List<Nts.Geometry> points = new List<Nts.Geometry>();
                 for (int i = 0; i < 10; i++) { points.Add(Host.Pt(100 + i, 100 + i)); points.Add(Host.Pt(900 + i * 20, 700)); }
                 IFeatureLayer pts = host.AddLayer("pts", "data", points.ToArray());
-                optimizePointsDisplayForm form = Host.Open(new optimizePointsDisplayForm(Host.View, Host.Toc, pts));
+                IFeatureLayer other = host.AddLayer("other", "data", new[] { Host.Pt(0, 0) });
+                optimizePointsDisplayForm form = Host.Open(new optimizePointsDisplayForm(Host.View, Host.Toc, other));
+                Host.Ui(() => Host.Get<System.Windows.Forms.ComboBox>(form, "Layers_com").SelectedIndex = 1);
                 Host.Click(form, "apple_Btn");
 
                 Assert.Empty(host.Messages);
@@ -92,6 +94,7 @@ namespace QuickMapping.Tests
                 Assert.Contains(-1, level1);
                 Assert.True(pts.FeatureClass.FindField("display_s3") > 0);
                 Assert.Contains(9, level1);
+                Assert.Equal(-1, other.FeatureClass.FindField("display_s1"));
             }
         }
 
@@ -115,6 +118,15 @@ namespace QuickMapping.Tests
                         Assert.True(System.Math.Abs(((IPoint)a.Shape).X - ((IPoint)b.Shape).X) > 5);
                 Assert.Equal(-1, pts.FeatureClass.FindField("weight_123"));
                 Assert.Equal(tables, ((ITableCollection)Host.Map).TableCount);
+
+                // FID 1 wins the group of FID 2 and drops FID 3, which must not then drop FID 10.
+                List<Nts.Geometry> chain = Enumerable.Range(0, 11).Select(i => (Nts.Geometry)Host.Pt(1000 + i * 100, 0)).ToList();
+                chain[1] = Host.Pt(0, 0); chain[2] = Host.Pt(3, 0); chain[3] = Host.Pt(7, 0); chain[10] = Host.Pt(11.5, 0);
+                IFeatureLayer line = host.AddLayer("chain", "data", chain.ToArray());
+                form = Host.Open(new PumpingForm(Host.View, Host.Toc, line));
+                Host.Set(form, "distance_txt", "5");
+                Host.Click(form, "Apply_btn");
+                Assert.Equal(new[] { 2, 3 }, Enumerable.Range(0, 11).Where(i => System.Convert.ToInt32(line.FeatureClass.GetFeature(i).get_Value(line.FeatureClass.FindField("weight_tmp"))) == -99).ToArray());
             }
         }
 
@@ -148,15 +160,17 @@ namespace QuickMapping.Tests
             using (Host host = new Host())
             {
                 IFeatureLayer buildings = host.AddLayer("bldg", "data", new[] { Host.Square(0, 0, 10) });
-                host.AddLayer("roads", "data", new[] { Host.Square(50, 50, 10) });
-                Host.Document.SelectedLayer = buildings;
-                BuilddingsForm form = Host.Open(new BuilddingsForm(Host.View, Host.Toc, buildings));
+                IFeatureLayer roads = host.AddLayer("roads", "data", new[] { Host.Square(50, 50, 10) });
+                Host.Document.SelectedLayer = roads;
+                BuilddingsForm form = Host.Open(new BuilddingsForm(Host.View, Host.Toc, roads));
+                Host.Ui(() => Host.Get<System.Windows.Forms.ComboBox>(form, "Layers_com").SelectedIndex = 1);
                 Host.Click(form, "apply_btn");
 
                 IFeatureLayer shadow = (IFeatureLayer)Host.Map.get_Layer(2);
                 Assert.Equal("bldg_阴影", shadow.Name);
                 Assert.Same(buildings, Host.Map.get_Layer(1));
                 Assert.Equal(2, Features(shadow).Count);
+                Assert.All(Features(shadow), f => Assert.InRange(((IPointCollection)f.Shape).get_Point(0).X, 0, 14));
                 Assert.EndsWith("Builddings.gdb", ((IDataset)shadow.FeatureClass).Workspace.PathName);
             }
         }
@@ -185,10 +199,18 @@ namespace QuickMapping.Tests
                 Host.Set(shadows, "X_txt", "east");
                 Host.Click(shadows, "apply_btn");
                 Host.Click(Host.Open(new BuilddingsForm(Host.View, Host.Toc, null)), "apply_btn");
+                Host.Click(Host.Open(new GeneraLines(Host.View, Host.Toc, pts)), "apply_btn");
+                Host.Click(Host.Open(new RamdomFillForm(Host.View, Host.Toc, pts)), "apply_btn");
 
-                Assert.Equal(new[] { "设置级别过大", "初始网格值设置太小", "输入错误！", "没有选中图层", "没有选中填充符号", "输入错误，请更正输入", "没有选择图层" }, host.Messages.ToArray());
+                Assert.Equal(new[] { "设置级别过大", "初始网格值设置太小", "输入错误！", "没有选中图层", "没有选中填充符号", "输入错误，请更正输入", "没有选择图层", "没有选中图层", "没有选中操作图层" }, host.Messages.ToArray());
                 Assert.Equal(-1, pts.FeatureClass.FindField("display_s1"));
                 Assert.Equal(2, Host.Map.LayerCount);
+
+                System.IO.File.WriteAllText(@"C:\gisTemp", "a file where the work folder goes");
+                FourColorForm colours = Host.Open(new FourColorForm(Host.View, Host.Toc, parcels));
+                Host.Click(colours, "apply_btn");
+                Assert.Equal(10, host.Messages.Count);
+                Assert.True(Host.Get<System.Windows.Forms.Button>(colours, "apply_btn").Enabled);
             }
         }
     }
