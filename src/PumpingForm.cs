@@ -812,10 +812,10 @@ namespace QuickMapping
             fishNetTask.out_feature_class = @"C:\gisTemp\polygon.shp";
             fishNetTask.geometry_type = "POLYGON";
             IGeoProcessorResult results = (IGeoProcessorResult)gp.Execute(fishNetTask, null);
-            IGPUtilities3 GPUtilitiesClass = new GPUtilitiesClass();
+            IGPUtilities3 gpUtilities3 = new GPUtilitiesClass();
             IFeatureClass polygonFeatureClass;
             IQueryFilter polygonFilter;
-            GPUtilitiesClass.DecodeFeatureLayer(results.GetOutput(0), out polygonFeatureClass, out polygonFilter);
+            gpUtilities3.DecodeFeatureLayer(results.GetOutput(0), out polygonFeatureClass, out polygonFilter);
             SelectLayerByLocation selectTask = new SelectLayerByLocation();
             selectTask.in_layer = polygonFeatureClass;
             IFeatureLayer itemlayer = selectedLayer as IFeatureLayer;
@@ -824,7 +824,7 @@ namespace QuickMapping
             selectTask.selection_type = "NEW_SELECTION";
             results = (IGeoProcessorResult)gp.Execute(selectTask, null);
 
-            GPUtilitiesClass.DecodeFeatureLayer(results.GetOutput(0), out polygonFeatureClass, out polygonFilter);
+            gpUtilities3.DecodeFeatureLayer(results.GetOutput(0), out polygonFeatureClass, out polygonFilter);
 
             MessageBox.Show(polygonFeatureClass.FeatureCount(null).ToString());
 
@@ -1139,7 +1139,7 @@ namespace QuickMapping
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void ApplyTo_btn_Click(object sender, EventArgs e)
         {
             setAllLayers sf = new setAllLayers(this.pActiveView,this.pTocView, this.selectedLayer, 2);
             sf.ShowDialog();
@@ -1169,7 +1169,7 @@ namespace QuickMapping
             this.label3 = new System.Windows.Forms.Label();
             this.prBar = new System.Windows.Forms.ProgressBar();
             this.processLabel = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.ApplyTo_btn = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // Apply_btn
@@ -1251,22 +1251,22 @@ namespace QuickMapping
             this.processLabel.Size = new System.Drawing.Size(0, 12);
             this.processLabel.TabIndex = 8;
             // 
-            // button1
+            // ApplyTo_btn
             // 
-            this.button1.Location = new System.Drawing.Point(211, 85);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(60, 23);
-            this.button1.TabIndex = 9;
-            this.button1.Text = "应用到图层";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.ApplyTo_btn.Location = new System.Drawing.Point(211, 85);
+            this.ApplyTo_btn.Name = "ApplyTo_btn";
+            this.ApplyTo_btn.Size = new System.Drawing.Size(60, 23);
+            this.ApplyTo_btn.TabIndex = 9;
+            this.ApplyTo_btn.Text = "应用到图层";
+            this.ApplyTo_btn.UseVisualStyleBackColor = true;
+            this.ApplyTo_btn.Click += new System.EventHandler(this.ApplyTo_btn_Click);
             // 
             // PumpingForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(345, 127);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.ApplyTo_btn);
             this.Controls.Add(this.processLabel);
             this.Controls.Add(this.prBar);
             this.Controls.Add(this.label3);
@@ -1293,7 +1293,7 @@ namespace QuickMapping
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.ProgressBar prBar;
         private System.Windows.Forms.Label processLabel;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button ApplyTo_btn;
 
     }
 

@@ -30,7 +30,7 @@ namespace QuickMapping
             this.MaxTxt = new System.Windows.Forms.TextBox();
             this.lab = new System.Windows.Forms.Label();
             this.savePath_txt = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.browse_btn = new System.Windows.Forms.Button();
             this.Cancel_btn = new System.Windows.Forms.Button();
             this.lab5 = new System.Windows.Forms.Label();
             this.minPointDis_txt = new System.Windows.Forms.TextBox();
@@ -127,7 +127,7 @@ namespace QuickMapping
             this.selectSym_btn.TabIndex = 9;
             this.selectSym_btn.Text = "...";
             this.selectSym_btn.UseVisualStyleBackColor = true;
-            this.selectSym_btn.Click += new System.EventHandler(this.button1_Click);
+            this.selectSym_btn.Click += new System.EventHandler(this.selectSym_btn_Click);
             // 
             // pictureBox1
             // 
@@ -171,15 +171,15 @@ namespace QuickMapping
             this.savePath_txt.TabIndex = 14;
             this.savePath_txt.Text = "C:\\GIStemp";
             // 
-            // button1
+            // browse_btn
             // 
-            this.button1.Location = new System.Drawing.Point(212, 182);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(26, 23);
-            this.button1.TabIndex = 15;
-            this.button1.Text = "...";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.browse_btn.Location = new System.Drawing.Point(212, 182);
+            this.browse_btn.Name = "browse_btn";
+            this.browse_btn.Size = new System.Drawing.Size(26, 23);
+            this.browse_btn.TabIndex = 15;
+            this.browse_btn.Text = "...";
+            this.browse_btn.UseVisualStyleBackColor = true;
+            this.browse_btn.Click += new System.EventHandler(this.browse_btn_Click);
             // 
             // Cancel_btn
             // 
@@ -227,7 +227,7 @@ namespace QuickMapping
             this.Controls.Add(this.minPointDis_txt);
             this.Controls.Add(this.lab5);
             this.Controls.Add(this.Cancel_btn);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.browse_btn);
             this.Controls.Add(this.savePath_txt);
             this.Controls.Add(this.lab);
             this.Controls.Add(this.MaxTxt);
@@ -266,7 +266,7 @@ namespace QuickMapping
         private System.Windows.Forms.TextBox MaxTxt;
         private System.Windows.Forms.Label lab;
         private System.Windows.Forms.TextBox savePath_txt;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button browse_btn;
         private System.Windows.Forms.Button Cancel_btn;
         private System.Windows.Forms.Label lab5;
         private System.Windows.Forms.TextBox minPointDis_txt;

@@ -130,7 +130,7 @@ namespace QuickMapping
             selectedLayer = this.allLayers[this.Layers_com.SelectedIndex] as ILayer;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void selectSym_btn_Click(object sender, EventArgs e)
         {
             ISimpleMarkerSymbol ms = new SimpleMarkerSymbolClass();
             ms.Style = esriSimpleMarkerStyle.esriSMSDiamond;
@@ -175,7 +175,7 @@ namespace QuickMapping
             return symImage;
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void browse_btn_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             dialog.SelectedPath = "C:\\";

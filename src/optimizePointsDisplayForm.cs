@@ -32,7 +32,7 @@ namespace QuickMapping
         private System.Windows.Forms.TextBox cellSize_txt;
         private System.Windows.Forms.Button sym_btn;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private System.Windows.Forms.CheckBox checkBox1;
+        private System.Windows.Forms.CheckBox useLabel_ck;
         private System.Windows.Forms.Label statu_lab;
 
         private IActiveView pActiveView;
@@ -84,7 +84,7 @@ namespace QuickMapping
             this.cellSize_txt = new System.Windows.Forms.TextBox();
             this.sym_btn = new System.Windows.Forms.Button();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.checkBox1 = new System.Windows.Forms.CheckBox();
+            this.useLabel_ck = new System.Windows.Forms.CheckBox();
             this.statu_lab = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
@@ -195,17 +195,17 @@ namespace QuickMapping
             this.pictureBox1.TabIndex = 11;
             this.pictureBox1.TabStop = false;
             // 
-            // checkBox1
+            // useLabel_ck
             // 
-            this.checkBox1.AutoSize = true;
-            this.checkBox1.Checked = true;
-            this.checkBox1.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.checkBox1.Location = new System.Drawing.Point(19, 191);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new System.Drawing.Size(106, 22);
-            this.checkBox1.TabIndex = 12;
-            this.checkBox1.Text = "使用标注";
-            this.checkBox1.UseVisualStyleBackColor = true;
+            this.useLabel_ck.AutoSize = true;
+            this.useLabel_ck.Checked = true;
+            this.useLabel_ck.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.useLabel_ck.Location = new System.Drawing.Point(19, 191);
+            this.useLabel_ck.Name = "useLabel_ck";
+            this.useLabel_ck.Size = new System.Drawing.Size(106, 22);
+            this.useLabel_ck.TabIndex = 12;
+            this.useLabel_ck.Text = "使用标注";
+            this.useLabel_ck.UseVisualStyleBackColor = true;
             // 
             // statu_lab
             // 
@@ -221,7 +221,7 @@ namespace QuickMapping
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(376, 286);
             this.Controls.Add(this.statu_lab);
-            this.Controls.Add(this.checkBox1);
+            this.Controls.Add(this.useLabel_ck);
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.sym_btn);
             this.Controls.Add(this.cellSize_txt);
@@ -376,7 +376,7 @@ namespace QuickMapping
                 MessageBox.Show("输入错误！");
                 return;
             }
-            bool bUseLabel = checkBox1.Checked;
+            bool bUseLabel = useLabel_ck.Checked;
             // The list holds levels 3 to 7 and the load handler preselects the first, so an entry
             // is always selected here.
             int level =int.Parse(optLelvel_com.Items[optLelvel_com.SelectedIndex].ToString());
