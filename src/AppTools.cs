@@ -115,15 +115,13 @@ namespace QuickMapping
         public static int getLayerIndexByName(IMap pMap, string layerName)
         {
             int i = 0;
-            ILayer itemlayer = null;
             // Walks all layers recursively, so the index counts layers inside groups too and does
             // not match pMap.get_Layer(i). Returns the first match by name, or -1.
             IEnumLayer layerEnum = pMap.get_Layers(null, true);
-            itemlayer = layerEnum.Next();
+            ILayer itemlayer = layerEnum.Next();
             while (itemlayer != null)
             {
-                string layerdname = itemlayer.Name;
-                if (layerdname == layerName)
+                if (itemlayer.Name == layerName)
                 {
                     return i;
                 }
@@ -256,10 +254,9 @@ namespace QuickMapping
         ///创建gdb
         public static string CreateGDB(string path,string GDBName)
         {
-            string rslt = "";
+            string rslt;
 
-            string startPath = path;
-            string[] sp = startPath.Split('\\');
+            string[] sp = path.Split('\\');
             // Takes the second-to-last segment, so the path is expected to end with a backslash;
             // "D:\data\a.gdb\" gives "a.gdb". A path with no backslash makes the index -1 and
             // throws.

@@ -259,7 +259,7 @@ namespace QuickMapping
                 }
                 catch (Exception ex)
                 {
-                    System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             else

@@ -36,7 +36,7 @@ namespace QuickMapping
             for (int i = 0; i < keys.Length; i++)
             {
                 // For example, keys 0, 25 and 100 give positions 0, 0.25 and 1.
-                fs[i] = (float)(keys[i] - Min()) / (Max() - Min()).Value; ;
+                fs[i] = (float)(keys[i] - Min()) / (Max() - Min()).Value;
                 cs[i] = dic[keys[i]];
             }
             colorblend.Positions = fs;
@@ -201,7 +201,7 @@ namespace QuickMapping
         {
             // Linear integer interpolation that truncates toward zero. For example, from 0 to 100
             // across positions 0 to 50, position 25 gives 50.
-            int key = (int)a; int off = (int)(b - key) * ((int)index - pos1) / (pos2 - pos1);
+            int key = a; int off = (b - key) * (index - pos1) / (pos2 - pos1);
             return off + key;
         }
     }

@@ -388,7 +388,6 @@ namespace QuickMapping
         /// </summary>
         private void ConfigColor()
         {
-            List<int> colorSetList = new List<int>() { 1, 2, 3, 4 };
             IFeatureLayer polyLayer = this.selectedLayer as IFeatureLayer;
             IFeatureClass fc = polyLayer.FeatureClass;
 
@@ -428,7 +427,6 @@ namespace QuickMapping
                 pfea = pCursor.NextFeature();
             }
             if (System.Runtime.InteropServices.Marshal.IsComObject(pCursor)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pCursor);
-            int[] setColors = new int[] { 1, 2, 3, 4 };
             ITable pTable = OpenTable(gdbPath, "polygonTable");
             // A polygon is coloured here only when it is a shared neighbour of two neighbours in a
             // row of some source. A polygon that never qualifies keeps 0.
@@ -444,8 +442,6 @@ namespace QuickMapping
                 while (pRow != null)
                 {
                     int indexNbr = pRow.Fields.FindField(NBRIDName);
-                    int indexSrc = pRow.Fields.FindField(sFIDName);
-                    int sFID = int.Parse(pRow.get_Value(indexSrc).ToString());
                     int nbrFID = int.Parse(pRow.get_Value(indexNbr).ToString());
 
                     int cBID = nbrFID;
@@ -463,10 +459,6 @@ namespace QuickMapping
                             {
                                 int colorLastPoly = findValueByID(colorValueList, OIDList, lastID);
                                 int colorCBID = findValueByID(colorValueList, OIDList, cBID);
-
-                                // These two values are computed but never read.
-                                List<int> neighborsColelction = new List<int>() { colorValueList[i], colorLastPoly, colorCBID, color };
-                                List<int> complentList = colorSetList.Except(neighborsColelction).ToList();
 
                                 int u_Value = getTheUniColor(pTable, sFIDName, NBRIDName, cID, colorValueList, OIDList);
                                 setColorValueByID(OIDList, colorValueList, cID, u_Value);
@@ -557,7 +549,6 @@ namespace QuickMapping
                 pQFilter.WhereClause = "src_FID=" + pfea.OID;
                 ICursor pCur = mTable.Search(pQFilter, false);
                 IRow pRow = pCur.NextRow();
-                int srcInd = mTable.FindField("src_Fid");
                 int nbrInd = mTable.FindField("nbr_Fid");
                 int nodeInd = mTable.FindField("NODE_COUNT");
                 while (pRow != null)
@@ -659,7 +650,7 @@ namespace QuickMapping
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
 
             apply_btn.Enabled = true;

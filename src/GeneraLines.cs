@@ -528,15 +528,13 @@ namespace QuickMapping
         private ILayer getLayerByName(string layerName)
         {
             IMap pMap = pActiveView.FocusMap;
-            ILayer pLayer = null;
             // Passing true makes the enumeration descend into group layers, so outputs nested
             // inside groups are still found.
             IEnumLayer enuLayer = pMap.get_Layers(null, true);
-            pLayer = enuLayer.Next();
+            ILayer pLayer = enuLayer.Next();
             while (pLayer != null)
             {
-                string fName = pLayer.Name;
-                if (fName == layerName)
+                if (pLayer.Name == layerName)
                 {
                     return pLayer;
                 }

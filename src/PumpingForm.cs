@@ -181,7 +181,6 @@ namespace QuickMapping
                 else if (ds.Workspace.WorkspaceFactory.WorkspaceType == esriWorkspaceType.esriFileSystemWorkspace)
                 {
                     pointLayer.FeatureClass.DeleteField(pointLayer.FeatureClass.Fields.get_Field(weightFieldIndex));
-                    int wFieldIndex = pointLayer.FeatureClass.FindField(wFieldName);
                     createField(pointLayer, weightFieldName);
                 }
 
@@ -414,21 +413,17 @@ namespace QuickMapping
             mMax = 0;
             //Ensure Kept Field
             int fieldIndex = -1;
-            String tmpFN = wFieldName;
-            fieldIndex = inputFeatureClass.FindField(tmpFN);
+            fieldIndex = inputFeatureClass.FindField(wFieldName);
             if (fieldIndex < 0)
             {
                 //Add Field
                 IFieldEdit field = new FieldClass();
                 field.Type = esriFieldType.esriFieldTypeSmallInteger;
-                field.Name = tmpFN;
+                field.Name = wFieldName;
                 inputFeatureClass.AddField(field);
             }
-            fieldIndex = inputFeatureClass.FindField(tmpFN);
+            fieldIndex = inputFeatureClass.FindField(wFieldName);
             ITable inputTable = inputFeatureClass as ITable;
-            int input_fid_fieldIndex = pPDTable.FindField("input_fid");
-            int near_fid_fieldIndex = pPDTable.FindField("near_fid");
-            int distance_fieldIndex = pPDTable.FindField("distance");
             Dictionary<int, GPSubPoints.RelationClass> pHashMap = new Dictionary<int, GPSubPoints.RelationClass>();
             ICursor listCursor = pPDTable.Search(null, false);
             // The rows are sorted by input_fid, so all rows of one point arrive together.
@@ -508,9 +503,8 @@ namespace QuickMapping
                 // others. The whole stack is reduced to one point, which gets STATUS -1.
                 foreach (KeyValuePair<int, GPSubPoints.RelationClass> item in pHashMap)
                 {
-                    KeyValuePair<int, GPSubPoints.RelationClass> kvp = item;
-                    int key = kvp.Key;
-                    GPSubPoints.RelationClass tempRelationClass = kvp.Value;
+                    int key = item.Key;
+                    GPSubPoints.RelationClass tempRelationClass = item.Value;
                     if (tempRelationClass.STATUS == 0)
                     {
                         if ((tempRelationClass.getDLIST.Count == 1) && (tempRelationClass.getDLIST[0] == 0.0))
@@ -518,10 +512,7 @@ namespace QuickMapping
                             List<int> list = new List<int>();
                             foreach (KeyValuePair<Int32, Double> tempItem in tempRelationClass.getPDIC)
                             {
-                                KeyValuePair<Int32, Double> s = tempItem;
-                                int k = s.Key;
-                                double v = s.Value;
-                                list.Add(k);
+                                list.Add(tempItem.Key);
                             }
                             list.Add(key);
                             Mark(list, inputTable, pHashMap, true);
@@ -534,9 +525,7 @@ namespace QuickMapping
                 // The point itself is not in the group. Points already -99 or -1 are skipped.
                 foreach (KeyValuePair<int, GPSubPoints.RelationClass> item in pHashMap)
                 {
-                    KeyValuePair<int, GPSubPoints.RelationClass> kvp = item;
-                    int key = kvp.Key;
-                    GPSubPoints.RelationClass eachPointRow = kvp.Value;
+                    GPSubPoints.RelationClass eachPointRow = item.Value;
                     if ((eachPointRow.STATUS != -99) && (eachPointRow.STATUS != -1))
                     {
                         // Every neighbour is at a different distance here, so no group has more
@@ -545,18 +534,14 @@ namespace QuickMapping
                         {
                             continue;
                         }
-                        foreach (double i in eachPointRow.getDLIST)
+                        foreach (double distance in eachPointRow.getDLIST)
                         {
-                            double tempI = i;
                             List<int> tempList = new List<int>();
                             foreach (KeyValuePair<int, double> tempItem in eachPointRow.getPDIC)
                             {
-                                KeyValuePair<int, double> tempDic = tempItem;
-                                int k = tempDic.Key;
-                                double d = tempDic.Value;
-                                if (d == tempI)
+                                if (tempItem.Value == distance)
                                 {
-                                    tempList.Add(k);
+                                    tempList.Add(tempItem.Key);
                                 }
                             }
 
@@ -576,9 +561,7 @@ namespace QuickMapping
                 List<int> tempList = new List<int>();
                 foreach (KeyValuePair<int, GPSubPoints.RelationClass> item in pHashMap)
                 {
-                    KeyValuePair<int, GPSubPoints.RelationClass> kvp = item;
-                    int key = kvp.Key;
-                    GPSubPoints.RelationClass eachPointRow = kvp.Value;
+                    GPSubPoints.RelationClass eachPointRow = item.Value;
 
                     if (eachPointRow.STATUS == i)
                         tempList.Add(eachPointRow.FEATUREID);
@@ -593,13 +576,10 @@ namespace QuickMapping
 
                     foreach (KeyValuePair<int, Double> tempItem in eachPointRow.getPDIC)
                     {
-                        KeyValuePair<int, Double> s = tempItem;
-                        int k = s.Key;
-                        double v = s.Value;
-                        GPSubPoints.RelationClass rc = pHashMap[k];
+                        GPSubPoints.RelationClass rc = pHashMap[tempItem.Key];
                         if (rc.STATUS != -99)
                         {
-                            tempList2.Add(k);
+                            tempList2.Add(tempItem.Key);
                         }
 
                     }
@@ -623,12 +603,10 @@ namespace QuickMapping
             this.processLabel.Text = "抽稀结果正在写入......";
             this.prBar.Value = 80;    
             //最后结果
-            int rowCount = inputTable.RowCount(null);
-            int markedFieldIndex = inputTable.FindField(tmpFN);
+            int markedFieldIndex = inputTable.FindField(wFieldName);
             {
-                ICursor markedCursor = null;
                 // Every feature is rewritten, so stale values from an earlier run do not survive.
-                markedCursor = inputTable.Update(null, false);
+                ICursor markedCursor = inputTable.Update(null, false);
                 IRow markedRow = markedCursor.NextRow();
                 for (; markedRow != null; markedRow = markedCursor.NextRow())
                 {
@@ -661,7 +639,6 @@ namespace QuickMapping
         void Mark(List<int> idList ,ITable pTemp_Table, Dictionary<int, GPSubPoints.RelationClass> pHashMap, bool isMark)
         {
             int fieldIndex = pTemp_Table.FindField("weight_123");
-            int nameFieldIndex = pTemp_Table.FindField("name");
             Dictionary<int, int> mark = new Dictionary<int, int>();
             Dictionary<int, int> mark2 = new Dictionary<int, int>();
 
@@ -680,9 +657,8 @@ namespace QuickMapping
             List<int> l = new List<int>();
             foreach (KeyValuePair<int, int> item in mark)
             {
-                KeyValuePair<int, int> a = item;
-                int id = a.Key;
-                int w = a.Value;
+                int id = item.Key;
+                int w = item.Value;
                 if (w == maxWeight)
                 {
                     l.Add(id);
@@ -716,11 +692,9 @@ namespace QuickMapping
                 List<int> l2 = new List<int>();
                 foreach (KeyValuePair<int, int> item in mark2)
                 {
-                    KeyValuePair<int, int> a = item;
-                    int w = a.Value;
-                    if (w == minNameLength)
+                    if (item.Value == minNameLength)
                     {
-                        l2.Add(a.Key);
+                        l2.Add(item.Key);
                     }
                 }
 
@@ -792,8 +766,6 @@ namespace QuickMapping
             
             IFeatureLayer pPointLayer = selectedLayer as IFeatureLayer;
             IGeoDataset pGeoDataset = pPointLayer.FeatureClass as IGeoDataset;
-            double pOriginX = pGeoDataset.Extent.XMin;
-            double Y = pGeoDataset.Extent.YMin;
             // The y-axis point lies one unit straight above the origin, so the grid is not
             // rotated.
             double pAxisY = pGeoDataset.Extent.YMin + 1;
@@ -1089,8 +1061,7 @@ namespace QuickMapping
                     row2 = cursor2.NextRow();
                 }
                 pTable.DeleteSearchedRows(qf);
-                ILayer layer = selectedLayer as ILayer;
-                IFeatureLayer flayer = layer as IFeatureLayer;
+                IFeatureLayer flayer = selectedLayer as IFeatureLayer;
                 IFeature fea = flayer.FeatureClass.GetFeature(input_fid);
                 fea.set_Value(fea.Fields.FindField("weight_123"), 99);
                 fea.Store();

@@ -136,10 +136,9 @@ namespace QuickMapping
             ms.Style = esriSimpleMarkerStyle.esriSMSDiamond;
             ISymbolSelector symbolSelector = new SymbolSelectorClass();
             symbolSelector.AddSymbol(ms as ISymbol);
-            bool br = false;
             // If the selector is cancelled, selectedSym is left unchanged and the preview shows
             // it, or the default diamond while none has been chosen.
-            br = symbolSelector.SelectSymbol(0);
+            bool br = symbolSelector.SelectSymbol(0);
             ISymbol symbol = selectedSym ?? (ms as ISymbol);
             if (br)
             {
@@ -278,7 +277,7 @@ namespace QuickMapping
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(ex.Message.ToString());
+                        MessageBox.Show(ex.Message);
                     }
                 }
                 else

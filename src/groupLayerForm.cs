@@ -134,7 +134,6 @@ namespace QuickMapping
                 }
 
                 IMap map = pActiveView.FocusMap;
-                int c = map.LayerCount;
                 ArrayList arr = new ArrayList();
                 // References are gathered before ClearLayers, because the map no longer holds them
                 // afterwards.

@@ -408,8 +408,8 @@ namespace QuickMapping
             // matching how the levels are built later. Example: scale 50000, size 200, level 3
             // gives 6250 and 50, which pass; size 60 at level 4 gives a grid of 7.5, which is
             // refused.
-            double maxScale = (double)initScale;
-            double minGridsize = (double)cellSize;
+            double maxScale = initScale;
+            double minGridsize = cellSize;
             for (int i = 1; i < level + 1; i++)
             {
                 maxScale = maxScale / 2;
@@ -517,9 +517,8 @@ namespace QuickMapping
             {                
                 // Only points that are representatives at this level have a value above -1.
                 string defStr = "display_s" + i.ToString() + ">-1";                
-                ILayer pTypeLayer = null;
                 newMinScale = newMinScale / 2;                
-                pTypeLayer = creatGeoLayer(defStr, initMaxScale+1, newMinScale);
+                ILayer pTypeLayer = creatGeoLayer(defStr, initMaxScale+1, newMinScale);
                 initMaxScale = newMinScale;
                 IGeoFeatureLayer pGeoFeatLyr = pTypeLayer as IGeoFeatureLayer;
                 Annotation(pGeoFeatLyr, "display_s" + i.ToString(), useLabel);
@@ -541,7 +540,6 @@ namespace QuickMapping
         {
            
                       
-            IGeoFeatureLayer pGeoFtrLyr = pGeoFeatLyr as IGeoFeatureLayer;
 
             IAnnotateLayerPropertiesCollection pLayerProps = pGeoFeatLyr.AnnotationProperties;
             // Any earlier label classes are cleared, so each sublayer has exactly one.
@@ -660,8 +658,6 @@ namespace QuickMapping
             IFeatureLayer flayer = selectedLayer as IFeatureLayer;
             IGeoDataset geoSet = flayer.FeatureClass as IGeoDataset;
             //参数方式输入
-            double x1 = geoSet.Extent.XMin;
-            double y1 = geoSet.Extent.YMin;
             // A y-axis point one unit straight above the origin keeps the grid unrotated; only its
             // direction matters, not the distance.
             double y2 = geoSet.Extent.YMin + 1.0;
@@ -678,7 +674,7 @@ namespace QuickMapping
             // LABELS asks the tool for the centre-point class as well, and that class is the
             // output decoded below.
             pCreateFishnet.labels = "LABELS";
-            pCreateFishnet.out_feature_class = tempGDBPath + "\\" + fishPointName;     ;
+            pCreateFishnet.out_feature_class = tempGDBPath + "\\" + fishPointName;
             pCreateFishnet.geometry_type = "POLYGON";
             IFeatureClass fishNetFc;
             IQueryFilter pQf;
@@ -764,7 +760,6 @@ namespace QuickMapping
 
         ITable PointDisAndStaic2(IFeatureLayer fishPoints, IFeatureClass inputPoints, string tempgdbPath,float cellsize,string configHouzhui)
         {
-            ITable st_Result = null;
             Geoprocessor gp = new Geoprocessor();
             PointDistance pPointDistance = new PointDistance();
             pPointDistance.in_features = fishPoints;
@@ -789,13 +784,11 @@ namespace QuickMapping
             };
 
             gp.Execute(pStatistics, null);            
-            st_Result = AppTools.OpenTable(tempgdbPath, inputPoints.AliasName + "_sta_"+configHouzhui);
-            return st_Result;
+            return AppTools.OpenTable(tempgdbPath, inputPoints.AliasName + "_sta_"+configHouzhui);
         }
 
         ITable PointDisAndStaic(IFeatureClass fishPoints, IFeatureClass inputPoints, string tempgdbPath,float cellsize)
         {
-            ITable st_Result = null;
             Geoprocessor gp = new Geoprocessor();
             PointDistance pPointDistance = new PointDistance();
             pPointDistance.in_features = fishPoints;
@@ -818,8 +811,7 @@ namespace QuickMapping
             };
 
             gp.Execute(pStatistics, null);            
-            st_Result =AppTools.OpenTable(tempgdbPath, fishPoints.AliasName + "_sta");
-            return st_Result;
+            return AppTools.OpenTable(tempgdbPath, fishPoints.AliasName + "_sta");
         }
 
         private void sym_btn_Click(object sender, EventArgs e)
@@ -829,8 +821,7 @@ namespace QuickMapping
 
             ISymbolSelector pSymbolSelector = new SymbolSelectorClass();
             pSymbolSelector.AddSymbol(pSMS as ISymbol);
-            bool bOK = false;
-            bOK = pSymbolSelector.SelectSymbol(0);
+            bool bOK = pSymbolSelector.SelectSymbol(0);
             // Cancelling the selector keeps the earlier symbol, and the preview is redrawn with
             // it.
             ISymbol pSymbolTmp = selectedSym;

@@ -223,7 +223,7 @@ namespace QuickMapping
                 // Returns null on any failure, and SetFeatureRep reports that to the user.
                 return pRepClass;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return null;
             }
@@ -276,7 +276,7 @@ namespace QuickMapping
 
                 return pRepRule;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return null;
             }
