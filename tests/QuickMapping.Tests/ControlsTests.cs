@@ -7,7 +7,7 @@ using Xunit;
 
 namespace QuickMapping.Tests
 {
-    /// <summary>Jobs 14, 15 and 16: the ramp, pill and list helpers.</summary>
+    /// <summary>The ramp, pill and list helpers.</summary>
     public class ControlsTests
     {
         private static void Paint(Control control, string method, EventArgs args)

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace QuickMapping.Tests
 {
-    /// <summary>Jobs 6, 7 and 13: label stacking, image export and "apply to layers".</summary>
+    /// <summary>Label stacking, image export and "apply to layers".</summary>
     public class LabelExportApplyTests
     {
         [Fact]

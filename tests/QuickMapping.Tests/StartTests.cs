@@ -12,7 +12,7 @@ using Xunit;
 
 namespace QuickMapping.Tests
 {
-    /// <summary>Jobs 1, 2, 9 and 12: the start, the trial check, river tapering and scale groups.</summary>
+    /// <summary>The start, the trial check, river tapering and scale groups.</summary>
     public class StartTests
     {
         private static readonly Assembly AddIn = typeof(AddInStartupObject).Assembly;

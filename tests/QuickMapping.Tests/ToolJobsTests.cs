@@ -9,7 +9,7 @@ using Nts = NetTopologySuite.Geometries;
 
 namespace QuickMapping.Tests
 {
-    /// <summary>Jobs 3, 4, 5, 8, 10 and 11: the tool forms whose work the geoprocessor does.</summary>
+    /// <summary>The tool forms whose work the geoprocessor does.</summary>
     public class ToolJobsTests
     {
         private static ILayer Layer(string name)
